@@ -1,8 +1,3 @@
-using System.Windows.Forms;
-using Zeta.EnterpriseLibrary;
-using Zeta.EnterpriseLibrary.Common;
-using Zeta.EnterpriseLibrary.Windows;
-using Zeta.EnterpriseLibrary.Tools;
 using System.Collections.Generic;
 
 namespace MelraLix

@@ -1,5 +1,3 @@
-using Zeta.EnterpriseLibrary;
-
 namespace MelraLix {
 	/// <summary>
 	/// How a keyword matches searches.
