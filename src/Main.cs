@@ -12,9 +12,9 @@ namespace MelraLix
             // Starts with no sequences, and each group is folded in with Combiner.Combine in
             // argument order.
             IEnumerable<IEnumerable<T>> result = new T[0][];
-            foreach (IEnumerable<T> i in input)
+            foreach (IEnumerable<T> group in input)
             {
-                result = Combiner.Combine(result, Combinations(i));
+                result = Combiner.Combine(result, Combinations(group));
             }
             return result;
         }
@@ -23,9 +23,9 @@ namespace MelraLix
         /// </summary>
         static IEnumerable<IEnumerable<T>> Combinations<T>(IEnumerable<T> input)
         {
-            foreach (T i in input)
+            foreach (T item in input)
             {
-                yield return new[] { i };
+                yield return new[] { item };
             }
         }
     }
@@ -40,9 +40,9 @@ namespace MelraLix
             int i = 0;
             // The input is enumerated again on every pass and inside Skipper, so it must yield the
             // same items in the same order each time.
-            foreach (T ii in input)
+            foreach (T item in input)
             {
-                foreach (IEnumerable<T> p in Combiner.Combine(ii, Permute(Skipper(input, i++))))
+                foreach (IEnumerable<T> p in Combiner.Combine(item, Permute(Skipper(input, i++))))
                 {
                     yield return p;
                 }
@@ -51,7 +51,7 @@ namespace MelraLix
         static IEnumerable<T> Skipper<T>(IEnumerable<T> input, int skipIndex)
         {
             int i = 0;
-            foreach (T ii in input)
+            foreach (T item in input)
             {
                 // Skips by position, not value, so equal items elsewhere stay: Skipper([a, b, a],
                 // 0) yields b, a.
@@ -59,7 +59,7 @@ namespace MelraLix
                 {
                     continue;
                 }
-                yield return ii;
+                yield return item;
             }
         }
     }
@@ -69,14 +69,14 @@ namespace MelraLix
     /// </summary>
     public static class Chooser
     {
-        public static IEnumerable<IEnumerable<T>> Choose<T>(IEnumerable<T> item, int count)
+        public static IEnumerable<IEnumerable<T>> Choose<T>(IEnumerable<T> items, int count)
         {
             IEnumerable<IEnumerable<T>> result = new T[0][];
             // A count of zero or less returns the empty start unchanged.
             for (int i = 0; i < count; i++)
             {
                 // The one-group overload is private, so this call binds to the params overload.
-                result = Combiner.Combine(result, CartesianProduct.Combinations(item));
+                result = Combiner.Combine(result, CartesianProduct.Combinations(items));
             }
             return result;
         }
